@@ -18,10 +18,10 @@ namespace NorbeTo.Tests
             return Path.Combine(Path.GetDirectoryName(here), "..", "Sample", "Sample.sln");
         }
 
-        private static Plugin Start(string name, bool is64BitPlugin, string outputFolder)
+        private static Plugin Start(bool is64BitPlugin, string outputFolder)
         {
             var settings = Path.GetTempFileName();
-            SeralizerController.SerializeToXML(new Plugin { PluginName = name, PartnerName = "partner", OutputFolder = outputFolder,
+            SeralizerController.SerializeToXML(new Plugin { PluginName = Guid.NewGuid().ToString("N"), PartnerName = "partner", OutputFolder = outputFolder,
                 PluginMajor = "1", PluginMinor = "0", PluginBuild = "2", PluginRevision = "3", Is64BitPlugin = is64BitPlugin }, settings);
 
             typeof(Plugin).Assembly.EntryPoint.Invoke(null, new object[] { new[] { settings, Path.GetFullPath(Solution()) } });
@@ -34,10 +34,10 @@ namespace NorbeTo.Tests
             return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         }
 
-        private static string DayLog(string name)
+        private static string DayLog(Plugin saved)
         {
             return File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(Plugin).Assembly.Location), "Logs",
-                string.Format("Log for {0}_{1}_1.0.2.3.txt", DateTime.Today.ToString("yyyy-MM-dd"), name)));
+                string.Format("Log for {0}_{1}_1.0.2.3.txt", DateTime.Today.ToString("yyyy-MM-dd"), saved.PluginName)));
         }
 
         [Fact]
@@ -46,12 +46,12 @@ namespace NorbeTo.Tests
             var output = NewFolder();
             File.WriteAllText(Path.Combine(output, "junk.dll"), "not an assembly");
 
-            var saved = Start("Start32", false, output);
+            var saved = Start(false, output);
 
             Assert.Equal(new[] { "SampleModule.dll", "SamplePlugin.dll" }, saved.Dlls.ToArray());
             Assert.Equal("partner", saved.PartnerName);
             Assert.Equal(output, saved.OutputFolder);
-            var log = DayLog("Start32");
+            var log = DayLog(saved);
             Assert.Contains("Build.proj", log);
             Assert.Contains("Build succeeded", log);
         }
@@ -59,16 +59,16 @@ namespace NorbeTo.Tests
         [Fact]
         public void StartBuilds64BitPluginsThroughTheirOwnProj()
         {
-            var saved = Start("Start64", true, NewFolder());
+            var saved = Start(true, NewFolder());
 
             Assert.Contains("SamplePlugin.dll", saved.Dlls);
-            Assert.Contains("Build64bit.proj", DayLog("Start64"));
+            Assert.Contains("Build64bit.proj", DayLog(saved));
         }
 
         [Fact]
         public void OnlyAModuleDllMakesAnElderixPlugin()
         {
-            var built = Start("Scan", false, NewFolder()).OutputFolder;
+            var built = Start(false, NewFolder()).OutputFolder;
             var scanned = NewFolder();
             File.Copy(Path.Combine(built, "SamplePlugin.dll"), Path.Combine(scanned, "SamplePlugin.dll"));
             bool isElderixPlugin;
