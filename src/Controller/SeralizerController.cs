@@ -23,8 +23,8 @@ namespace NorbeTo.Controller
             var serializer = new XmlSerializer(typeof(Plugin));
             TextReader textReader = new StreamReader(path);
             // DTDs are rejected and no external resolver is used, so loading a settings file
-            // cannot fetch external entities.
-            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
+            // cannot fetch external entities. CloseInput closes the file even when loading throws.
+            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null, CloseInput = true };
             Plugin plugin;
             using (var xmlReader = XmlReader.Create(textReader, settings))
             {

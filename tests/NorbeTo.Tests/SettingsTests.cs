@@ -36,6 +36,7 @@ namespace NorbeTo.Tests
 
             var refused = Assert.Throws<InvalidOperationException>(() => SeralizerController.DeserializeFromXML(path));
             Assert.IsType<XmlException>(refused.InnerException);
+            SeralizerController.SerializeToXML(new Plugin(), path);
         }
     }
 }
